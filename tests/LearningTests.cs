@@ -1,0 +1,49 @@
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// The rules that the questions rest on: the learning table in PlayerPrefs and the worst-known exponent.
+/// </summary>
+public class LearningTests
+{
+    public LearningTests()
+    {
+        PlayerPrefs.DeleteAll();
+        Player.NewScene();
+    }
+
+    [Fact]
+    public void FirstRunSeedsEveryKeyAtOne()
+    {
+        new GameObject("PlayerPrefsController").AddComponent<PlayerPrefsController>();
+        Player.Frame();
+
+        Assert.Equal(1, PlayerPrefs.GetInt("IsNonFirstRun"));
+        Assert.Equal(1, PlayerPrefs.GetInt("2_9"));
+        Assert.Equal(1, PlayerPrefs.GetInt("10_1"));
+    }
+
+    [Fact]
+    public void QuestionTakesTheWorstKnownExponentAndAnswersMoveIt()
+    {
+        PlayerPrefs.SetInt("IsNonFirstRun", 1);
+        PlayerPrefs.SetInt("3_4", -1);
+        PlayerPrefs.SetInt("3_2", 0);
+        new GameObject("PlayerPrefsController").AddComponent<PlayerPrefsController>();
+        Player.Frame();
+
+        QuestionPowerOfNum question = new QuestionPowerOfNum(3);
+        Assert.Equal(4, question.Power);
+        Assert.Equal("81", question.Result);
+
+        PlayerPrefsController.SaveResult(question, true);
+        PlayerPrefsController.SaveResult(question, true);
+        Assert.Equal(1, PlayerPrefs.GetInt("3_4"));
+        Assert.Equal(2, new QuestionPowerOfNum(3).Power);
+
+        PlayerPrefsController.SaveResult(question, false);
+        Assert.Equal(0, PlayerPrefs.GetInt("3_4"));
+    }
+}
