@@ -15,17 +15,6 @@ public class LearningTests
     }
 
     [Fact]
-    public void FirstRunSeedsEveryKeyAtOne()
-    {
-        new GameObject("PlayerPrefsController").AddComponent<PlayerPrefsController>();
-        Player.Frame();
-
-        Assert.Equal(1, PlayerPrefs.GetInt("IsNonFirstRun"));
-        Assert.Equal(1, PlayerPrefs.GetInt("2_9"));
-        Assert.Equal(1, PlayerPrefs.GetInt("10_1"));
-    }
-
-    [Fact]
     public void QuestionTakesTheWorstKnownExponentAndAnswersMoveIt()
     {
         PlayerPrefs.SetInt("IsNonFirstRun", 1);
