@@ -55,8 +55,8 @@ public class QuestionViewPowerOfNum : MonoBehaviour
             PlayerPrefsController.SaveResult(_dataController, false);
         }
 
-        // The base advances before the end check, and resets to 2 only when the last question has
-        // been answered.
+        // The base advances before the end check, and resets to 2 when the last question has been
+        // answered or a new test starts.
         CurrentBasement++;
         if (TestManager.Instance.MultiTest.CurrentQuestionNumber == TestManager.Instance.MultiTest.TestsCount)
         {

@@ -26,10 +26,11 @@ public class ResultsController : MonoBehaviour
     }
 
     /// <summary>
-    /// The text argument is ignored; the list is always rebuilt from stored history.
+    /// Shows the text above the list, which is always rebuilt from stored history.
     /// </summary>
     public void SetResultText(string text)
     {
+        ResultLabel.text = text;
         GetResultsFromPlayerPrefs();
     }
 

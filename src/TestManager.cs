@@ -39,6 +39,7 @@ public class TestManager : Singleton<TestManager>
     public void ShowTestingWindowAndStartNewTest()
     {
         MultiTest.InitializeTest();
+        QuestionPanel.GetComponent<QuestionViewPowerOfNum>().CurrentBasement = 2;
 
         // On the first call the current window may still be unset; this relies on
         // NGUITools.SetActive accepting null.

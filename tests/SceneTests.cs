@@ -85,11 +85,33 @@ public class SceneTests
 
         scene.Play("Results");
         string screen = scene.Screen();
+        Assert.Contains("ResultLabel: 8 правильных ответов из 9\nResultLabel1: 1. Дата: ", screen);
         Assert.Contains(": правильных ответов: 8 из 9\nResultLabel2: 2. Дата: earlier: правильных ответов: 5 из 9\nButtons: Close\n", screen);
         Assert.DoesNotContain("ResultLabel3", screen);
 
         scene.Play("Close");
         Assert.StartsWith("== MenuPanel ==", scene.Screen());
+    }
+
+    [Fact]
+    public void ANewTestAfterFinishStartsAgainFromBaseTwo()
+    {
+        Scene scene = new Scene();
+        scene.Play("Test");
+        Answer(scene, true);
+        scene.Play("Finish");
+        scene.Play("Test");
+
+        Assert.Contains("QuestionNumLabel: Вопрос 1 из 9\nBasementLabel: 2\n", scene.Screen());
+    }
+
+    [Fact]
+    public void ResultsBeforeAnyTestSayThatNoneRanYet()
+    {
+        Scene scene = new Scene();
+        scene.Play("Results");
+
+        Assert.Contains("ResultLabel: В текущую сессию тест еще не выполнялся.\n", scene.Screen());
     }
 
     [Fact]
