@@ -13,7 +13,7 @@ namespace UnityEngine
     {
         public static T FindObjectOfType<T>() where T : Object
         {
-            return GameObject.Scene.Where(go => go.activeSelf).SelectMany(go => go.Components).OfType<T>().FirstOrDefault();
+            return GameObject.ActiveComponents().OfType<T>().FirstOrDefault();
         }
 
         /// <summary>
@@ -62,6 +62,11 @@ namespace UnityEngine
             this.name = name;
             activeSelf = true;
             Scene.Add(this);
+        }
+
+        internal static IEnumerable<Component> ActiveComponents()
+        {
+            return Scene.Where(go => go.activeSelf).SelectMany(go => go.Components);
         }
 
         public T AddComponent<T>() where T : Component
@@ -145,7 +150,7 @@ namespace UnityEngine
         public static bool Frame(params KeyCode[] heldKeys)
         {
             HeldKeys.UnionWith(heldKeys);
-            List<MonoBehaviour> behaviours = GameObject.Scene.Where(go => go.activeSelf).SelectMany(go => go.Components).OfType<MonoBehaviour>().ToList();
+            List<MonoBehaviour> behaviours = GameObject.ActiveComponents().OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.Started))
             {
                 behaviour.Started = true;
