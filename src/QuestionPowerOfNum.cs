@@ -17,40 +17,40 @@ public class QuestionPowerOfNum
         string seedString = Time.time.ToString();
         System.Random randomGenerator = new System.Random(seedString.GetHashCode());  
 
-        // Next's upper bound is exclusive, so this yields bases 2 to 9 and the case 1 and 10
-        // branches are never reached from here.
-        Basement = randomGenerator.Next(2, 10);
+        // Next's upper bound is exclusive, so this yields bases 2 to 10 and the case 1 branch is
+        // never reached from here.
+        Basement = randomGenerator.Next(2, 11);
         switch (Basement)
         {
             case 1:
                 Power = randomGenerator.Next(1, 100);
                 break;
             case 2:
-                Power = randomGenerator.Next(0, 9);
+                Power = randomGenerator.Next(1, 10);
                 break;
             case 3:
-                Power = randomGenerator.Next(0, 6);
+                Power = randomGenerator.Next(1, 7);
                 break;
             case 4:
-                Power = randomGenerator.Next(0, 5);
+                Power = randomGenerator.Next(1, 6);
                 break;
             case 5:
-                Power = randomGenerator.Next(0, 4);
+                Power = randomGenerator.Next(1, 5);
                 break;
             case 6:
-                Power = randomGenerator.Next(0, 4);
+                Power = randomGenerator.Next(1, 5);
                 break;
             case 7:
-                Power = randomGenerator.Next(0, 4);
+                Power = randomGenerator.Next(1, 5);
                 break;
             case 8:
-                Power = randomGenerator.Next(0, 4);
+                Power = randomGenerator.Next(1, 5);
                 break;
             case 9:
-                Power = randomGenerator.Next(0, 4);
+                Power = randomGenerator.Next(1, 5);
                 break;
             case 10:
-                Power = randomGenerator.Next(0, 9);
+                Power = randomGenerator.Next(1, 10);
                 break;
             default:
                 Power = randomGenerator.Next(1, 2);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -34,5 +35,22 @@ public class LearningTests
 
         PlayerPrefsController.SaveResult(question, false);
         Assert.Equal(0, PlayerPrefs.GetInt("3_4"));
+    }
+
+    [Fact]
+    public void RandomQuestionsDrawEveryStoredPairAndNoOther()
+    {
+        new GameObject("PlayerPrefsController").AddComponent<PlayerPrefsController>();
+        Player.Frame();
+
+        HashSet<string> drawn = new HashSet<string>();
+        for (int i = 0; i < 20000; i++)
+        {
+            QuestionPowerOfNum question = new QuestionPowerOfNum();
+            drawn.Add(question.Basement + "_" + question.Power);
+        }
+
+        Assert.All(drawn, key => Assert.Equal(1, PlayerPrefs.GetInt(key, 0)));
+        Assert.Equal(49, drawn.Count);
     }
 }
