@@ -90,7 +90,7 @@ public class GUIController : MonoBehaviour
         ActivatePanel(ResultPanelTest);
         
         ResultView resultView = ResultPanelTest.GetComponent<ResultView>();
-        resultView.SetResultVIew(resultText, color);
+        resultView.SetResultView(resultText, color);
     }
 
     public void Quit()

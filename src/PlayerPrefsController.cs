@@ -40,7 +40,7 @@ public class PlayerPrefsController : MonoBehaviour
 	    if (isNonFirstRun == -1)
 	    {
 	        Debug.Log("First run.");
-	        IntializeResultsStorage();
+	        InitializeResultsStorage();
 	    }
 	    else
 	    {
@@ -61,7 +61,7 @@ public class PlayerPrefsController : MonoBehaviour
 	
 	}
 
-    private void IntializeResultsStorage()
+    private void InitializeResultsStorage()
     {
         foreach (string key in QuestionKeys)
         {

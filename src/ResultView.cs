@@ -8,7 +8,7 @@ public class ResultView : MonoBehaviour
     /// Label and colour are set together, so a reused label never keeps the previous result's
     /// colour.
     /// </summary>
-    public void SetResultVIew(string resultText, Color color)
+    public void SetResultView(string resultText, Color color)
     {
         ResultLabel.text = resultText;
         ResultLabel.color = color;
