@@ -99,12 +99,12 @@ public class PlayerPrefsController : MonoBehaviour
             QuestionsResults.Add(key, result);
         }
 
-        string temp = string.Empty;
+        string resultsLog = string.Empty;
         foreach (KeyValuePair<string, QuestionResult> pair in QuestionsResults)
         {
-            temp += pair.Key + " : " + pair.Value.LearningValue.ToString() + " , ";
+            resultsLog += pair.Key + " : " + pair.Value.LearningValue.ToString() + " , ";
         }
-        Debug.Log(temp);
+        Debug.Log(resultsLog);
     }
 
     private QuestionResult FindWorstResult()
